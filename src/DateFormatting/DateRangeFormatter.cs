@@ -130,12 +130,13 @@ namespace WELRODOR.Utils.DateFormatting
                         return FormatDateTime(from.Value, options.FromFormatOptions.DateFormat, options.FromFormatOptions.TimeFormat, options.DateTimeSeparator, "", null, null);
                     }
                     // The result is the start date and time, then ToTimeSeparator, then the end
-                    // value formatted with no date format, so only its time text appears.
+                    // value formatted with no date format, so only its time text and any
+                    // RangeOClockSuffix appear.
                     return string.Format(
                         "{0}{1}{2}",
                         FormatDateTime(from.Value, options.FromFormatOptions.DateFormat, options.FromFormatOptions.TimeFormat, options.DateTimeSeparator, "", null, null),
                         options.ToTimeSeparator,
-                        FormatDateTime(to.Value, null, options.ToTimeFormat, options.RangeOClockSuffix, "", null, null)
+                        FormatDateTime(to.Value, null, options.ToTimeFormat, options.DateTimeSeparator, options.RangeOClockSuffix, null, null)
                         );
                 }
             }
