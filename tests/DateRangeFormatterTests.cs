@@ -4,6 +4,7 @@
  */
 using System;
 using System.Data;
+using System.Globalization;
 using log4net;
 using log4net.Appender;
 using log4net.Config;
@@ -31,6 +32,7 @@ namespace WELRODOR.Utils.Tests
             Assert.Equal("04.03.2021", Format(March4.Date, null));
             Assert.Equal("04.03.2021 00:00", Format(March4.Date, null, new DateRangeFormatOptions { ExcludeTimeForSingleDatesAtMidnight = false }));
             Assert.Equal("until 05.03.2021 18:45", Format(null, new DateTime(2021, 3, 5, 18, 45, 0), new DateRangeFormatOptions { ShortRangeFormatToLabel = "until" }));
+            Assert.Equal("März", Format(null, March4.Date, new DateRangeFormatOptions { DateFormat = "MMMM", CultureInfo = new CultureInfo("de-DE") }));
         }
 
         [Fact]

@@ -100,7 +100,7 @@ namespace WELRODOR.Utils.DateFormatting
             if (from.HasValue && !to.HasValue) return FormatDateTime(from.Value, options.FromFormatOptions.DateFormat, TimeFormatForSingleDate(from.Value, options.FromTimeFormat, options.ExcludeTimeForSingleDatesAtMidnight), " ", "", options.ShortRangeFormatFromLabel, options.CultureInfo);
 
             // Case 3 - only to
-            if (!from.HasValue) return FormatDateTime(to.Value, options.ToFormatOptions.DateFormat, TimeFormatForSingleDate(to.Value, options.ToTimeFormat, options.ExcludeTimeForSingleDatesAtMidnight), " ", "", options.ShortRangeFormatToLabel, null);
+            if (!from.HasValue) return FormatDateTime(to.Value, options.ToFormatOptions.DateFormat, TimeFormatForSingleDate(to.Value, options.ToTimeFormat, options.ExcludeTimeForSingleDatesAtMidnight), " ", "", options.ShortRangeFormatToLabel, options.CultureInfo);
 
             // Case 4 - both available, equal to the minute
             TimeSpan diff = to.Value - from.Value;
