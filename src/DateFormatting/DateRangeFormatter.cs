@@ -67,8 +67,8 @@ namespace WELRODOR.Utils.DateFormatting
         {
             // Null and DBNull become a missing date; any other value is unboxed and must be a
             // DateTime, or the cast throws InvalidCastException.
-            DateTime? fromDate = from == null || from == DBNull.Value ? (DateTime?)null : (DateTime?)from;
-            DateTime? toDate = to == null || to == DBNull.Value ? (DateTime?)null : (DateTime?)to;
+            DateTime? fromDate = from == null || from == DBNull.Value ? null : (DateTime?)from;
+            DateTime? toDate = to == null || to == DBNull.Value ? null : (DateTime?)to;
             return FormatDateRange(fromDate, toDate, options);
         }
 

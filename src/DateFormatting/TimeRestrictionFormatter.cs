@@ -46,12 +46,12 @@ namespace WELRODOR.Utils.DateFormatting
             bool excludeTimeForSeparateDays = true)
         {
 
-            DateRangeFormatOptions dateRangeFormatOptions = new WELRODOR.Utils.DateFormatting.DateRangeFormatOptions()
+            DateRangeFormatOptions dateRangeFormatOptions = new DateRangeFormatOptions()
             {
-                DateFormat = langSetMapper(dateFormatKey == null ? TimeRestrictionFormatter.DATE_FORMAT_KEY : dateFormatKey),
-                TimeFormat = langSetMapper(timeFormatKey == null ? TimeRestrictionFormatter.TIME_FORMAT_KEY : timeFormatKey),
-                ShortRangeFormatFromLabel = langSetMapper(shortFormatFromKey == null ? TimeRestrictionFormatter.RESTRICTEDFROM : shortFormatFromKey),
-                ShortRangeFormatToLabel = langSetMapper(shortFormatToKey == null ? TimeRestrictionFormatter.RESTRICTEDTO : shortFormatToKey),
+                DateFormat = langSetMapper(dateFormatKey == null ? DATE_FORMAT_KEY : dateFormatKey),
+                TimeFormat = langSetMapper(timeFormatKey == null ? TIME_FORMAT_KEY : timeFormatKey),
+                ShortRangeFormatFromLabel = langSetMapper(shortFormatFromKey == null ? RESTRICTEDFROM : shortFormatFromKey),
+                ShortRangeFormatToLabel = langSetMapper(shortFormatToKey == null ? RESTRICTEDTO : shortFormatToKey),
                 ExcludeTimeForSeparateDays = excludeTimeForSeparateDays
             };
             
