@@ -93,7 +93,7 @@ namespace WELRODOR.Utils.DateFormatting
             }
 
 
-            // Case 1 - emtpy
+            // Case 1 - empty
             if (!from.HasValue && !to.HasValue) return string.Empty;
 
             // Case 2 - only from
